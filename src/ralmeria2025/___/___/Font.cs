@@ -1,0 +1,9 @@
+namespace 不坑盒子2025
+{
+    internal class Font
+    {
+        public Font()
+        {
+        }
+    }
+}
