@@ -66,6 +66,13 @@ namespace 不坑盒子2025
             #region 清理原版
             Functions.RemoveOldReg();
             #endregion
+            Functions.IsInstallEdge();
+            RegEdit.AddUninstallRegistryKey();
+            if (Error.Errors.Count > 0)
+            {
+                MessageBox.Show(Error.GetErrorMessages(), "提示");
+                Error.ClearError();
+            }
             #region 开始安装
             progress1.Visible = true;
             progress1.Value = 0.0f;
