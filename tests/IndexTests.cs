@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
@@ -95,6 +96,17 @@ namespace 不坑盒子2025
                 Assert.True(index.IsDisposed);
             });
             Assert.True(shown.IsDisposed);
+        }
+
+        [Fact]
+        public void DragReachesTheUser32StandIn()
+        {
+            var mouseDown = typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance);
+            RunProgram(index =>
+            {
+                mouseDown.Invoke(index, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 100, 100, 0) });
+                index.Close();
+            });
         }
 
         [Fact]
