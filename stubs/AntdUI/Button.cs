@@ -15,7 +15,7 @@ namespace AntdUI
         public Button()
         {
             FlatStyle = FlatStyle.Flat;
-            BackColor = Colors.Back(type, true);
+            Recolor();
         }
 
         public string IconSvg { get; set; }
@@ -28,9 +28,8 @@ namespace AntdUI
             set
             {
                 type = value;
-                BackColor = Colors.Back(value, Enabled);
                 ForeColor = Colors.Fore(value);
-                FlatAppearance.BorderColor = BackColor;
+                Recolor();
             }
         }
 
@@ -46,8 +45,15 @@ namespace AntdUI
 
         protected override void OnEnabledChanged(EventArgs e)
         {
-            BackColor = Colors.Back(type, Enabled);
+            Recolor();
             base.OnEnabledChanged(e);
+        }
+
+        // the back and border colours follow Type and Enabled; ForeColor is left to Type or the caller
+        private void Recolor()
+        {
+            BackColor = Colors.Back(type, Enabled);
+            FlatAppearance.BorderColor = BackColor;
         }
 
         protected override void OnSizeChanged(EventArgs e)
