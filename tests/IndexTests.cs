@@ -130,6 +130,37 @@ namespace 不坑盒子2025
         }
 
         [Fact]
+        public void InstallStopsWhenOfficeIsLeftRunning()
+        {
+            var wps = Path.Combine(Path.GetTempPath(), "wps");
+            File.Copy("/bin/sleep", wps, true);
+            using (var office = System.Diagnostics.Process.Start(wps, "60"))
+            using (var cancel = new Timer { Interval = 200 })
+            {
+                cancel.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms)
+                    {
+                        if (form.Text == "重要提示")
+                        {
+                            form.DialogResult = DialogResult.Cancel;
+                        }
+                    }
+                };
+                RunProgram(index =>
+                {
+                    cancel.Start();
+                    ((Button)index.Controls["InstallButton"]).PerformClick();
+                    Assert.False(index.Controls["progress1"].Visible);
+                    index.Close();
+                });
+                Assert.False(office.HasExited);
+                office.Kill();
+            }
+            Assert.Null(Registry.CurrentUser.OpenSubKey(Uninstall + "RalmeRia2025"));
+        }
+
+        [Fact]
         public void OldVersionThatCannotBeRemovedIsAnError()
         {
             Registry.SetValue(@"HKEY_CURRENT_USER\" + Uninstall + "RalmeRia", "InstallLocation", "/nonexistent\\RalmeRia\\");

@@ -23,10 +23,10 @@ namespace 不坑盒子2025
         internal static void SetHighDpiMode()
         {
 
-            if (Environment.OSVersion.Version.Major >= 6 && Environment.OSVersion.Version.Minor >= 3)
+            if (Environment.OSVersion.Version >= new Version(6, 3))
             {
-                //Windows 8及后续系统设置DPI感知为PER_MONITOR_AWARE_V2
-                SetProcessDpiAwareness((int)DPI_AWARENESS_CONTEXT.DPI_AWARENESS_CONTEXT_PER_MONITOR_AWARE_V2);
+                //Windows 8及后续系统设置DPI感知为PER_MONITOR_AWARE
+                SetProcessDpiAwareness(2); //PROCESS_PER_MONITOR_DPI_AWARE
             }
             //Windows xp以下不用处理
             else if (Environment.OSVersion.Version.Major == 6 && Environment.OSVersion.Version.Minor == 1)
