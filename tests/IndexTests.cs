@@ -135,27 +135,35 @@ namespace 不坑盒子2025
             var wps = Path.Combine(Path.GetTempPath(), "wps");
             File.Copy("/bin/sleep", wps, true);
             using (var office = System.Diagnostics.Process.Start(wps, "60"))
+            // the timer answers the 重要提示 dialog, and any dialog after it, with 取消
             using (var cancel = new Timer { Interval = 200 })
             {
                 cancel.Tick += (s, e) =>
                 {
                     foreach (Form form in Application.OpenForms)
                     {
-                        if (form.Text == "重要提示")
+                        if (form is Index == false)
                         {
                             form.DialogResult = DialogResult.Cancel;
+                            break;
                         }
                     }
                 };
-                RunProgram(index =>
+                try
                 {
-                    cancel.Start();
-                    ((Button)index.Controls["InstallButton"]).PerformClick();
-                    Assert.False(index.Controls["progress1"].Visible);
-                    index.Close();
-                });
-                Assert.False(office.HasExited);
-                office.Kill();
+                    RunProgram(index =>
+                    {
+                        cancel.Start();
+                        ((Button)index.Controls["InstallButton"]).PerformClick();
+                        Assert.False(index.Controls["progress1"].Visible);
+                        index.Close();
+                    });
+                    Assert.False(office.HasExited);
+                }
+                finally
+                {
+                    office.Kill();
+                }
             }
             Assert.Null(Registry.CurrentUser.OpenSubKey(Uninstall + "RalmeRia2025"));
         }

@@ -62,7 +62,10 @@ namespace 不坑盒子2025
 
         private void button2_Click(object sender, EventArgs e)
         {
-            Functions.IsOfficeRunning();
+            if (Functions.IsOfficeRunning() == false)
+            {
+                return;
+            }
             #region 清理原版
             Functions.RemoveOldReg();
             #endregion
