@@ -22,10 +22,10 @@ namespace 不坑盒子2025
 
         public Index()
         {
-            this.MouseDown += new MouseEventHandler(BKBaseWindow_MouseDown);
+            this.MouseDown += new MouseEventHandler(Index_MouseDown);
             InitializeComponent();
         }
-        private void BKBaseWindow_MouseDown(object sender, MouseEventArgs e)
+        private void Index_MouseDown(object sender, MouseEventArgs e)
         {
             if (TopLevel == false)
             {
@@ -55,12 +55,12 @@ namespace 不坑盒子2025
 
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void CloseButton_Click(object sender, EventArgs e)
         {
             this.Close();
         }
 
-        private void button2_Click(object sender, EventArgs e)
+        private void InstallButton_Click(object sender, EventArgs e)
         {
             if (Functions.IsOfficeRunning() == false)
             {
@@ -197,7 +197,7 @@ namespace 不坑盒子2025
             this.CloseButton.Shape = AntdUI.TShape.Round;
             this.CloseButton.Size = new System.Drawing.Size(30, 30);
             this.CloseButton.TabIndex = 3;
-            this.CloseButton.Click += new System.EventHandler(this.button1_Click);
+            this.CloseButton.Click += new System.EventHandler(this.CloseButton_Click);
             // 
             // InstallButton
             // 
@@ -208,7 +208,7 @@ namespace 不坑盒子2025
             this.InstallButton.TabIndex = 4;
             this.InstallButton.Text = "安装";
             this.InstallButton.Type = AntdUI.TTypeMini.Success;
-            this.InstallButton.Click += new System.EventHandler(this.button2_Click);
+            this.InstallButton.Click += new System.EventHandler(this.InstallButton_Click);
             // 
             // RemoveButton
             // 
