@@ -97,7 +97,7 @@ namespace 不坑盒子2025
 
 
 
-        internal static bool IsOfficeRunning()
+        internal static bool CloseOffice()
         {
             string[] officeProcesses = { "winword", "excel", "POWERPNT", "wps", "et", "wpp" };
             var isStart = 0;

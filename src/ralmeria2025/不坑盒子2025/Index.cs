@@ -62,7 +62,7 @@ namespace 不坑盒子2025
 
         private void InstallButton_Click(object sender, EventArgs e)
         {
-            if (Functions.IsOfficeRunning() == false)
+            if (Functions.CloseOffice() == false)
             {
                 return;
             }
