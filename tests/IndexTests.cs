@@ -124,7 +124,7 @@ namespace 不坑盒子2025
             {
                 Assert.Equal("/tmp/chosen\\RalmeRia2025\\", key.GetValue("InstallLocation"));
                 Assert.Equal("/tmp/chosen\\RalmeRia2025\\_uninstall.bat", key.GetValue("UninstallString"));
-                Assert.Equal(Info.V, key.GetValue("DisplayVersion"));
+                Assert.Equal(Info.Version, key.GetValue("DisplayVersion"));
             }
             Assert.Empty(Error.Errors);
         }

@@ -34,7 +34,7 @@ namespace 不坑盒子2025
                     baseKey.SetValue("Publisher", "不坑老师");
                     baseKey.SetValue("UninstallString", Info.AppPath + "_uninstall.bat");
                     baseKey.SetValue("InstallLocation", Info.AppPath);
-                    baseKey.SetValue("DisplayVersion", Info.V.ToString());
+                    baseKey.SetValue("DisplayVersion", Info.Version);
                     baseKey.SetValue("EstimatedSize", 28045);
                     baseKey.SetValue("URLInfoAbout", "https://www.officebox.example");
                 }
