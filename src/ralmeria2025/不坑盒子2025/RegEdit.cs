@@ -7,10 +7,10 @@ namespace 不坑盒子2025
     {
         internal static bool GetInstalled()
         {
-            var c = (string)Microsoft.Win32.Registry.GetValue(@"HKEY_CURRENT_USER\SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\RalmeRia2025", "InstallLocation", null);
-            if (c != null)
+            var installLocation = (string)Microsoft.Win32.Registry.GetValue(@"HKEY_CURRENT_USER\SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\RalmeRia2025", "InstallLocation", null);
+            if (installLocation != null)
             {
-                Info.AppPath = c;
+                Info.AppPath = installLocation;
                 return true;
             }
             else
@@ -57,12 +57,12 @@ namespace 不坑盒子2025
         }
         internal static void DeleteRegistryValue(RegistryKey baseKey, string subKeyPath, string valueName)
         {
-            using (RegistryKey softwareKey = baseKey.OpenSubKey(subKeyPath, true))
+            using (RegistryKey key = baseKey.OpenSubKey(subKeyPath, true))
             {
-                if (softwareKey != null)
+                if (key != null)
                 {
 
-                    softwareKey.DeleteValue(valueName, false);
+                    key.DeleteValue(valueName, false);
                 }
             }
         }
