@@ -24,7 +24,7 @@ namespace 不坑盒子2025
 
                 return true;
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 return false;
             }
@@ -51,7 +51,7 @@ namespace 不坑盒子2025
 
                 return isWebView2Installed;
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 return false;
             }
@@ -89,7 +89,7 @@ namespace 不坑盒子2025
 
                 return false;
             }
-            catch(Exception ex)
+            catch (Exception)
             {
                 return false;
             }
@@ -143,7 +143,7 @@ namespace 不坑盒子2025
                     return;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // 处理异常，记录错误
                 Error.AddError("删除旧版插件时发生错误");
